@@ -943,9 +943,9 @@ namespace TestView3._0
             object baseStream = serialPort.BaseStream;
             var handler = (SafeFileHandle)baseStream.GetType()
                 .GetField("_handle", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(baseStream);
+                ?.GetValue(baseStream);
 
-            if (GetCommModemStatus(handler, ref dwModemStatus))
+            if (handler != null && GetCommModemStatus(handler, ref dwModemStatus))
             {
 
                 //Ring

@@ -411,8 +411,6 @@ namespace TestView3._0
             // プロトコルの初期表示
             protocolCBox.SelectedIndex = 0;
             #endregion
-            // イベントハンドラの登録
-            serialPort.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
         }
 
         /// <summary>
@@ -470,6 +468,8 @@ namespace TestView3._0
                         serialPort.Handshake = (Handshake)flowcontrolCBox.SelectedIndex;
                         // Open()でシリアルポートを開く。
                         serialPort.Open();
+                        // Mono raises no DataReceived: a reader thread hands each arrival on
+                        new Thread(() => { try { while (serialPort.IsOpen) { if (serialPort.BytesToRead > 0) serialPort_DataReceived(serialPort, null); Thread.Sleep(10); } } catch { } }).Start();
                         connectBtn.Text = "Disconnect";
                         searchBtn.Enabled = true;
                         receiveBtn.Enabled = true;
@@ -1454,7 +1454,7 @@ namespace TestView3._0
                             {
                                 int b = Array.IndexOf(packet, (byte)0x00, 2);
                                 filename = System.Text.Encoding.Default.GetString(packet, 3, (int)(b - 3));
-                                filesize = int.Parse(System.Text.Encoding.ASCII.GetString(packet, b + 1, Array.IndexOf(packet, (byte)0x00, b + 1) - (b + 1)));
+                                filesize = int.Parse(System.Text.Encoding.ASCII.GetString(packet, b + 1, Array.IndexOf(packet, (byte)0x00, b + 1) - (b + 1)).Split(' ')[0]);
                                 receivedStarted = true;
                                 LabelText(totalByteLabel, filesize.ToString() + " Bytes");
 

@@ -65,7 +65,7 @@ namespace TestView3._0
 
             defaultDatabits = int.Parse(data[2]);
 
-            defaultParity = Array.IndexOf(parityText, data[1]);
+            defaultParity = Array.FindIndex(parityText, parity => parity.Equals(data[1], StringComparison.OrdinalIgnoreCase));
 
             if(data[3].Equals("One"))
             {

@@ -29,7 +29,7 @@ namespace TestView3._0
 
         public bool IsReceivingTask => true;
 
-        protected void OnStart()
+        protected override void OnStart()
         {
             _fileStream = new FileStream(_filename, FileMode.Create);
             _filePos = 0;
@@ -37,7 +37,7 @@ namespace TestView3._0
             SendZRInit();
         }
 
-        protected void OnAbort(string message, bool closeDialog)
+        protected override void OnAbort(string message, bool closeDialog)
         {
             // The abort sequence runs on a thread-pool task, so the caller does not wait for it to
             // go out.
@@ -49,7 +49,7 @@ namespace TestView3._0
             });
         }
 
-        protected void OnStopped()
+        protected override void OnStopped()
         {
             _stopped = true;
         }
