@@ -83,6 +83,7 @@ namespace TestView3._0
                 for (int i = 1; i < 12; i++)
                     file.WriteLine("");
                 file.Close();
+                MacroValue.Add(GetMacroValue("Test<20>Data<0d><0a>"));
             }
 
 
