@@ -21,6 +21,7 @@ namespace TestView3._0
         delegate void GridViewRefreshDelegate();
         delegate void GridViewReceiveDelegate(int idx);
         delegate void GridViewSendDelegate(int idx);
+        delegate void GridViewCellDelegate(int idx, int column, object value);
 
         private const uint MS_RING_ON = 0x0040;   // 벨소리
         private string[] passValue;
@@ -96,6 +97,7 @@ namespace TestView3._0
         private static GridViewRefreshDelegate _GridViewRefresh;
         private static GridViewReceiveDelegate _GridViewReceive;
         private static GridViewSendDelegate _GridViewSend;
+        private static GridViewCellDelegate _GridViewCell;
         private static ButtonEnableDelegate _ButtonEnable;
         System.Timers.Timer refreshTimer;
 
@@ -142,6 +144,7 @@ namespace TestView3._0
             _GridViewRefresh = new GridViewRefreshDelegate(this.GridViewRefresh);
             _GridViewReceive = new GridViewReceiveDelegate(this.GridViewReceive);
             _GridViewSend = new GridViewSendDelegate(this.GridViewSend);
+            _GridViewCell = new GridViewCellDelegate(this.GridViewCell);
             _ButtonEnable = new ButtonEnableDelegate(this.SetButtonEnable);
 
             sendThreadList = new Thread[256];
@@ -788,7 +791,7 @@ namespace TestView3._0
             {
                 serialPortList[idx].RtsEnable = false;
                 serialPortList[idx].Open();
-                dataGridView1.Rows[idx].Cells[1].Value = "Open";
+                GridViewCell(idx, 1, "Open");
                 stopWatch = new Stopwatch();
                 stopWatch.Start();
             }
@@ -799,11 +802,11 @@ namespace TestView3._0
                 receiveCountList[idx] = 0;
                 sendCountList[idx] = 0;
 
-                dataGridView1.Rows[idx].Cells[1].Value = "Conn Err";
+                GridViewCell(idx, 1, "Conn Err");
 
                 this.SetButtonEnable(comPortsConnectBtn, true);
-                dataGridView1.Rows[idx].Cells[9].Value = sendCountList[idx];
-                dataGridView1.Rows[idx].Cells[10].Value = receiveCountList[idx];
+                GridViewCell(idx, 9, sendCountList[idx]);
+                GridViewCell(idx, 10, receiveCountList[idx]);
 
                 receiveThreadList[idx].Abort();
                 return;
@@ -816,71 +819,71 @@ namespace TestView3._0
                 {
                     if (serialPortList[idx].RtsEnable == true)
                     {
-                        dataGridView1.Rows[idx].Cells[3].Value = onbtn;
+                        GridViewCell(idx, 3, onbtn);
                     }
                 }
             }
             catch
             {
-                dataGridView1.Rows[idx].Cells[3].Value = offbtn;
+                GridViewCell(idx, 3, offbtn);
             }
 
             if (serialPortList[idx].DtrEnable == true)
             {
-                dataGridView1.Rows[idx].Cells[4].Value = onbtn;
+                GridViewCell(idx, 4, onbtn);
             }
 
             if (serialPortList[idx].CtsHolding == true)
             {
-                dataGridView1.Rows[idx].Cells[5].Value = onrbtn;
+                GridViewCell(idx, 5, onrbtn);
                 beforectsStatus[idx] = true;
             }
             else
             {
-                dataGridView1.Rows[idx].Cells[5].Value = offrbtn;
+                GridViewCell(idx, 5, offrbtn);
                 beforectsStatus[idx] = false;
             }
 
             if (serialPortList[idx].DsrHolding == true)
             {
-                dataGridView1.Rows[idx].Cells[6].Value = onrbtn;
+                GridViewCell(idx, 6, onrbtn);
                 beforedsrStatus[idx] = true;
             }
             else
             {
-                dataGridView1.Rows[idx].Cells[6].Value = offrbtn;
+                GridViewCell(idx, 6, offrbtn);
                 beforedsrStatus[idx] = false;
             }
 
             if (serialPortList[idx].CDHolding == true)
             {
-                dataGridView1.Rows[idx].Cells[7].Value = onrbtn;
+                GridViewCell(idx, 7, onrbtn);
                 beforedcdStatus[idx] = true;
             }
             else
             {
-                dataGridView1.Rows[idx].Cells[7].Value = offrbtn;
+                GridViewCell(idx, 7, offrbtn);
                 beforedcdStatus[idx] = false;
             }
 
             ShowPinStates(serialPortList[idx], idx);
 
-            dataGridView1.Rows[idx].Cells[9].Value = sendCountList[idx];
-            dataGridView1.Rows[idx].Cells[10].Value = receiveCountList[idx];
+            GridViewCell(idx, 9, sendCountList[idx]);
+            GridViewCell(idx, 10, receiveCountList[idx]);
 
             while (timerwhileflag[idx] && serialPortList[idx].IsOpen)
             {
-                dataGridView1.Rows[idx].Cells[11].Value = String.Format("{0:00}:{1:00}:{2:00}", stopWatch.Elapsed.Days * 24 + stopWatch.Elapsed.Hours, stopWatch.Elapsed.Minutes, stopWatch.Elapsed.Seconds);
+                GridViewCell(idx, 11, String.Format("{0:00}:{1:00}:{2:00}", stopWatch.Elapsed.Days * 24 + stopWatch.Elapsed.Hours, stopWatch.Elapsed.Minutes, stopWatch.Elapsed.Seconds));
 
                 //CTS
                 if (serialPortList[idx].CtsHolding == true && beforectsStatus[idx] == false)
                 {
-                    dataGridView1.Rows[idx].Cells[5].Value = onrbtn;
+                    GridViewCell(idx, 5, onrbtn);
                     beforectsStatus[idx] = true;
                 }
                 else if (serialPortList[idx].CtsHolding == false && beforectsStatus[idx] == true)
                 {
-                    dataGridView1.Rows[idx].Cells[5].Value = offrbtn;
+                    GridViewCell(idx, 5, offrbtn);
                     beforectsStatus[idx] = false;
                 }
 
@@ -888,24 +891,24 @@ namespace TestView3._0
                 //DSR
                 if (serialPortList[idx].DsrHolding == true && beforedsrStatus[idx] == false)
                 {
-                    dataGridView1.Rows[idx].Cells[6].Value = onrbtn;
+                    GridViewCell(idx, 6, onrbtn);
                     beforedsrStatus[idx] = true;
                 }
                 else if (serialPortList[idx].DsrHolding == false && beforedsrStatus[idx] == true)
                 {
-                    dataGridView1.Rows[idx].Cells[6].Value = offrbtn;
+                    GridViewCell(idx, 6, offrbtn);
                     beforedsrStatus[idx] = false;
                 }
 
                 //DCD
                 if (serialPortList[idx].CDHolding == true && beforedcdStatus[idx] == false)
                 {
-                    dataGridView1.Rows[idx].Cells[7].Value = onrbtn;
+                    GridViewCell(idx, 7, onrbtn);
                     beforedcdStatus[idx] = true;
                 }
                 else if (serialPortList[idx].CDHolding == false && beforedcdStatus[idx] == true)
                 {
-                    dataGridView1.Rows[idx].Cells[7].Value = offrbtn;
+                    GridViewCell(idx, 7, offrbtn);
                     beforedcdStatus[idx] = false;
                 }
                 // Pinstate
@@ -921,16 +924,16 @@ namespace TestView3._0
             // connection 끊어짐            
             try
             {
-                dataGridView1.Rows[idx].Cells[1].Value = "Closed";
-                dataGridView1.Rows[idx].Cells[3].Value = offbtn;
-                dataGridView1.Rows[idx].Cells[4].Value = offbtn;
-                dataGridView1.Rows[idx].Cells[5].Value = offrbtn;
+                GridViewCell(idx, 1, "Closed");
+                GridViewCell(idx, 3, offbtn);
+                GridViewCell(idx, 4, offbtn);
+                GridViewCell(idx, 5, offrbtn);
                 beforectsStatus[idx] = false;
-                dataGridView1.Rows[idx].Cells[6].Value = offrbtn;
+                GridViewCell(idx, 6, offrbtn);
                 beforedsrStatus[idx] = false;
-                dataGridView1.Rows[idx].Cells[7].Value = offrbtn;
+                GridViewCell(idx, 7, offrbtn);
                 beforedcdStatus[idx] = false;
-                dataGridView1.Rows[idx].Cells[8].Value = offrbtn;
+                GridViewCell(idx, 8, offrbtn);
                 beforeriStatus[idx] = false;
             }
             catch { }
@@ -2003,6 +2006,17 @@ namespace TestView3._0
                 return;
             }
             dataGridView1.Rows[idx].Cells[10].Value = receiveCountList[idx];
+        }
+        // The connect threads set the grid's cells through here: under Mono a cell set from another
+        // thread races the grid's painting and can crash the program.
+        public void GridViewCell(int idx, int column, object value)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(_GridViewCell, new object[] { idx, column, value });
+                return;
+            }
+            dataGridView1.Rows[idx].Cells[column].Value = value;
         }
 
 		private void SerialShowHexChkBox_CheckedChanged(object sender, EventArgs e)

@@ -12,7 +12,7 @@ namespace TestView3._0
         private Form1 mainForm;
         private SerialPort serialPort;
         protected int index;
-        private static WriteTextBoxDelegate _WriteTextBox;
+        private WriteTextBoxDelegate _WriteTextBox;
 
         public TerminalForm(Form1 mainForm, SerialPort serialPort, int index) : this(mainForm, index, serialPort.PortName)
         {

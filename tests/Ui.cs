@@ -85,6 +85,15 @@ namespace TestView.Tests
             return found;
         }
 
+        /// <summary>Closes what a failed test left open: its dialogs, then the given windows.</summary>
+        public static void CloseAll(params Form[] windows) => Do(() =>
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).Reverse().ToList())
+                form.Close();
+            foreach (var form in windows.Where(f => f != null && !f.IsDisposed))
+                form.Close();
+        });
+
         /// <summary>Shows a modal dialog from a UI handler, and acts on it once it is open.</summary>
         public static void WithDialog(string title, Action open, Action<Form> act)
         {
