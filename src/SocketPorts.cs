@@ -221,6 +221,7 @@ namespace TestView3._0
             }
             mainForm.tCPUDPPortToolStripMenuItemChange = true;
             timerwhileflag = false;
+            receiveWhileFlag = false;
             sendwhileflag = false;
             try
             {
@@ -657,7 +658,7 @@ namespace TestView3._0
                 socketPort.Bind(ipep);
                 socketPort.Listen(10);
                 socketPort.BeginAccept(TCPServerAcceptCallback, socketPort);
-                dataGridView1.Rows[gridViewIndex].Cells[1].Value = "Listening";
+                SocketGridViewCell(gridViewIndex, 1, "Listening");
                 if (idxcount > gridViewIndex)
                 {
                     socketPortList[gridViewIndex] = socketPort;
@@ -692,8 +693,8 @@ namespace TestView3._0
                 receiveThreadList[idx] = portReceiveThread;
                 Thread.Sleep(100);
                 receiveThreadList[idx].Start();
-                dataGridView1.Rows[idx].Cells[1].Value = "Connected";
-                dataGridView1.Rows[idx].Cells[2].Value = socketPort.LocalEndPoint.ToString();
+                SocketGridViewCell(idx, 1, "Connected");
+                SocketGridViewCell(idx, 2, socketPort.LocalEndPoint.ToString());
             }
             catch (Exception ex)
             {
@@ -726,7 +727,7 @@ namespace TestView3._0
                 receiveThreadList[udpidx] = receiveThread;
                 Thread.Sleep(50);
                 receiveThreadList[udpidx].Start();
-                dataGridView1.Rows[udpidx].Cells[1].Value = "Connected";
+                SocketGridViewCell(udpidx, 1, "Connected");
             }
             catch (Exception ex)
             {
@@ -798,8 +799,8 @@ namespace TestView3._0
                         receiveThreadList[idx] = portReceiveThread;
                         receiveThreadList[idx].Start();
                         socket.Close();
-                        dataGridView1.Rows[idx].Cells[1].Value = "Connected";
-                        dataGridView1.Rows[idx].Cells[3].Value = workingSocket.RemoteEndPoint.ToString();
+                        SocketGridViewCell(idx, 1, "Connected");
+                        SocketGridViewCell(idx, 3, workingSocket.RemoteEndPoint.ToString());
                         break;
                     }
                     idx++;
@@ -885,10 +886,10 @@ namespace TestView3._0
             custom.Start();
             while (timerwhileflag)
             {
-                dataGridView1.Rows[idx].Cells[6].Value = string.Format("{0:00}:{1:00}:{2:00}",
+                SocketGridViewCell(idx, 6, string.Format("{0:00}:{1:00}:{2:00}",
                 custom.Elapsed.Days * 24 + custom.Elapsed.Hours,
                 custom.Elapsed.Minutes,
-                custom.Elapsed.Seconds);
+                custom.Elapsed.Seconds));
                 SocketGridViewSend(idx);
                 Thread.Sleep(50);
             }
@@ -907,20 +908,6 @@ namespace TestView3._0
                     if (receivenum <= 0)
                     {
                         DisconnectAction(index);
-                        if (dataGridView1.Rows[index].Cells[0].Value.ToString().Equals("TCP Client"))
-                        {
-                            dataGridView1.Rows[index].Cells[1].Value = "Disconnected";
-                            dataGridView1.Rows[index].Cells[2].Value = "";
-                        }
-                        else if (dataGridView1.Rows[index].Cells[0].Value.ToString().Equals("TCP Server"))
-                        {
-                            dataGridView1.Rows[index].Cells[1].Value = "Closed";
-                            dataGridView1.Rows[index].Cells[3].Value = "";
-                        }
-                        else if (dataGridView1.Rows[index].Cells[0].Value.ToString().Equals("UDP"))
-                        {
-                            dataGridView1.Rows[index].Cells[1].Value = "Disconnected";
-                        }
                         return;
                     }
                     receiveCountList[index] += (ulong)receivenum;
@@ -1327,6 +1314,8 @@ namespace TestView3._0
 
         public void DisconnectAction(int closeNum)
         {
+            if (!receiveWhileFlag)
+                return;
             // Check first.
             if (this.InvokeRequired)
             {
@@ -1385,6 +1374,18 @@ namespace TestView3._0
                 return;
             }
             dataGridView1.Rows[idx].Cells[5].Value = receiveCountList[idx];
+        }
+
+        public void SocketGridViewCell(int idx, int cell, object value)
+        {
+            // Check first.
+            if (this.InvokeRequired)
+            {
+                // Then call Invoke if needed.
+                this.BeginInvoke((MethodInvoker)delegate { SocketGridViewCell(idx, cell, value); });
+                return;
+            }
+            dataGridView1.Rows[idx].Cells[cell].Value = value;
         }
 
         public void SocketGridViewSend(int idx)
