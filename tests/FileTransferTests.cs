@@ -1,0 +1,150 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using TestView3._0;
+using Xunit;
+
+namespace TestView.Tests
+{
+    /// <summary>
+    /// Transfer > File Send and File Receive as Form1 opens them, by YModem over the stand-in pair
+    /// (COM1 and COM2 in the working folder).
+    /// </summary>
+    public class FileTransferTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "ymodem-" + Guid.NewGuid().ToString("N"));
+
+        public FileTransferTests()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "in"));
+        }
+
+        public void Dispose()
+        {
+            Ui.CloseAll(Ui.Get<Form>(Ui.Main, "fileSendForm"), Ui.Get<Form>(Ui.Main, "fileReceiveForm"));
+            Directory.Delete(folder, true);
+        }
+
+        private static T Open<T>(string handler, string field, string port) where T : Form
+        {
+            Ui.Click(Ui.Main, handler);
+            var form = Ui.Get<T>(Ui.Main, field);
+            Ui.Do(() => Ui.Get<ComboBox>(form, "comPortCBox").SelectedItem = port);
+            Ui.Click(form, "connectBtn_Click");
+            Assert.Equal("Disconnect", Ui.Run(() => Ui.Get<Button>(form, "connectBtn").Text));
+            return form;
+        }
+
+        private FileReceive OpenReceive(string port = "COM2")
+        {
+            var receive = Open<FileReceive>("fileReceiveToolStripMenuItem_Click", "fileReceiveForm", port);
+            Ui.Do(() =>
+            {
+                // what the folder dialog of Search sets
+                typeof(FileReceive).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(receive, Path.Combine(folder, "in"));
+                Ui.Get<TextBox>(receive, "filepathTBox").Text = Path.Combine(folder, "in");
+            });
+            Ui.Click(receive, "receiveBtn_Click");
+            return receive;
+        }
+
+        private static string Message(string caption)
+        {
+            Form box = null;
+            Ui.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible)) != null, caption, 60000);
+            var text = Ui.Get<string>(box, "msgbox_text");
+            // on the thread that showed it: FileReceive shows its own from its reader thread
+            box.Invoke((Action)box.Close);
+            Ui.WaitUntil(() => !Application.OpenForms.Cast<Form>().Contains(box), "the box closed");
+            return text;
+        }
+
+        private string MakeFile(int size)
+        {
+            var data = new byte[size];
+            new Random(size).NextBytes(data);
+            var path = Path.Combine(folder, "data.bin");
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
+        [Fact]
+        public void FileSendToFileReceiveDeliversTheFileByteForByte()
+        {
+            var path = MakeFile(3000);
+            OpenReceive();
+            var send = Open<FileSend>("fileSendToolStripMenuItem_Click", "fileSendForm", "COM1");
+            Ui.Do(() => Ui.Get<TextBox>(send, "filepathTBox").Text = path);
+            Ui.Click(send, "sendBtn_Click");
+            Assert.Equal("Receive Success!", Message("Success"));
+            Assert.Equal("Send Success!", Message("Success"));
+            Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(Path.Combine(folder, "in", "data.bin")));
+            Assert.Equal("3000 Bytes", Ui.Run(() => Ui.Get<Label>(send, "sentByteLabel").Text));
+        }
+
+        [Fact]
+        public void FileReceiveTakesWhatLrzszSbSends()
+        {
+            var path = MakeFile(1500);
+            OpenReceive("COM1");
+            var sb = Process.Start(new ProcessStartInfo("sh", $"-c 'sb -k {path} < /dev/ttyS91 > /dev/ttyS91'") { UseShellExecute = false });
+            Assert.Equal("Receive Success!", Message("Success"));
+            Assert.True(sb.WaitForExit(10000));
+            Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(Path.Combine(folder, "in", "data.bin")));
+        }
+
+        [Fact]
+        public void StopCancelsTheTransferWithCan()
+        {
+            var path = MakeFile(5000);
+            var send = Open<FileSend>("fileSendToolStripMenuItem_Click", "fileSendForm", "COM1");
+            using (var peer = new SerialPort("COM2", 115200))
+            {
+                peer.Open();
+                Ui.Do(() => Ui.Get<TextBox>(send, "filepathTBox").Text = path);
+                Ui.Click(send, "sendBtn_Click");
+                peer.Write("C");
+                var block = new byte[133];
+                for (int n = 0; n < block.Length; n += peer.Read(block, n, block.Length - n)) { }
+                Assert.Equal(new byte[] { 0x01, 0x00, 0xFF }, block.Take(3));
+                Ui.Click(send, "sendBtn_Click");
+                Assert.Equal("Send Failed.", Message("Error"));
+                Assert.Equal(0x18, peer.ReadByte());
+            }
+        }
+
+        [Fact]
+        public void SendWithoutAFileAndReceiveWithoutAFolderAreRefused()
+        {
+            var send = Open<FileSend>("fileSendToolStripMenuItem_Click", "fileSendForm", "COM1");
+            Ui.Main.BeginInvoke((Action)(() => Ui.Click(send, "sendBtn_Click")));
+            Assert.Equal("No file path.", Message("Error"));
+            Assert.Equal("Send", Ui.Run(() => Ui.Get<Button>(send, "sendBtn").Text));
+
+            var receive = Open<FileReceive>("fileReceiveToolStripMenuItem_Click", "fileReceiveForm", "COM2");
+            Ui.Main.BeginInvoke((Action)(() => Ui.Click(receive, "receiveBtn_Click")));
+            Assert.Equal("No file path.", Message("Error"));
+        }
+
+        [Fact]
+        public void BlocksAreLaidOutPaddedAndCheckedAsYModemWants()
+        {
+            var first = FileSend.BuildFirstBlock("a.txt", 3000);
+            Assert.Equal(128, first.Length);
+            Assert.Equal("a.txt\03000\0", System.Text.Encoding.ASCII.GetString(first, 0, 11));
+            Assert.All(first.Skip(11), b => Assert.Equal(0, b));
+
+            var data = Enumerable.Range(0, 1500).Select(i => (byte)i).ToArray();
+            var last = FileSend.BuildDataBlock(data, 1024);
+            Assert.Equal(data.Skip(1024), last.Take(476));
+            Assert.All(last.Skip(476), b => Assert.Equal(0x1A, b));
+
+            // high byte first: CRC-16/XMODEM of "123456789" is 0x31C3
+            Assert.Equal(new byte[] { 0x31, 0xC3 }, new Crc16Ccitt(InitialCrcValue.Zeros).ComputeChecksumBytes(System.Text.Encoding.ASCII.GetBytes("123456789")));
+        }
+    }
+}
