@@ -200,46 +200,39 @@ namespace TestView3._0
         /// </summary>
         private void SendFile(string name, byte[] data)
         {
-            string result;
+            bool sent = false;
             var watch = System.Diagnostics.Stopwatch.StartNew();
             try
             {
                 serialPort.DiscardInBuffer();
-                if (WaitFor(SYMBOL_C) && SendBlock(0, BuildFirstBlock(name, data.Length), watch) && WaitFor(SYMBOL_C))
+                sent = WaitFor(SYMBOL_C) && SendBlock(0, BuildFirstBlock(name, data.Length)) && WaitFor(SYMBOL_C);
+                for (int seq = 1; sent && sentSize < data.Length; seq++)
                 {
-                    result = "Send Success!";
-                    for (int seq = 1; sentSize < data.Length; seq++)
+                    sent = SendBlock(seq, BuildDataBlock(data, sentSize));
+                    if (sent)
                     {
-                        byte[] block = BuildDataBlock(data, sentSize);
-                        if (!SendBlock(seq, block, watch))
-                        {
-                            result = null;
-                            break;
-                        }
                         sentSize = Math.Min(data.Length, sentSize + SENDSIZE);
                         ProgressBar_Step();
                         ShowTimes(watch);
                     }
-                    if (result != null && !(SendEot() && WaitFor(SYMBOL_C) && SendBlock(0, new byte[128], watch)))
-                        result = null;
                 }
-                else
+                sent = sent && SendUntilAck(new byte[] { SYMBOL_EOT }) && WaitFor(SYMBOL_C) && SendBlock(0, new byte[128]);
+                if (!sent)
                 {
-                    result = null;
-                }
-                if (result == null)
-                {
+                    // 中断: CANを送る
                     serialPort.Write(new byte[] { SYMBOL_CA, SYMBOL_CA, SYMBOL_CA, SYMBOL_CA, SYMBOL_CA }, 0, 5);
-                    result = "Send Failed.";
                 }
             }
             catch (Exception)
             {
-                result = "Send Failed.";
+                sent = false;
             }
             sendStatus = false;
             ButtonText(sendBtn, "Send");
-            ShowMessageBox(result, result.Equals("Send Success!") ? "Success" : "Error");
+            if (sent)
+                ShowMessageBox("Send Success!", "Success");
+            else
+                ShowMessageBox("Send Failed.", "Error");
         }
 
         /// <summary>
@@ -267,9 +260,9 @@ namespace TestView3._0
         }
 
         /// <summary>
-        /// ブロックを送信しACKを待つ。NAKなら再送、CANや無応答なら中断。
+        /// ブロックを送信しACKを待つ。
         /// </summary>
-        private bool SendBlock(int seq, byte[] payload, System.Diagnostics.Stopwatch watch)
+        private bool SendBlock(int seq, byte[] payload)
         {
             byte[] packet = new byte[payload.Length + 5];
             packet[0] = payload.Length == SENDSIZE ? SYMBOL_STX : SYMBOL_SOH;
@@ -277,26 +270,17 @@ namespace TestView3._0
             packet[2] = (byte)~seq;
             Array.Copy(payload, 0, packet, 3, payload.Length);
             Array.Copy(crc.ComputeChecksumBytes(payload), 0, packet, payload.Length + 3, 2);
-            for (int retry = 0; retry < 10; retry++)
-            {
-                serialPort.Write(packet, 0, packet.Length);
-                int reply = ReadReply(SYMBOL_ACK, SYMBOL_NAK);
-                if (reply == SYMBOL_ACK)
-                    return true;
-                if (reply != SYMBOL_NAK)
-                    return false;
-            }
-            return false;
+            return SendUntilAck(packet);
         }
 
         /// <summary>
-        /// EOT、NAK、EOT、ACK。
+        /// 送信してACKを待つ。NAKなら再送(EOTはNAK、EOT、ACK)、CANや無応答なら中断。
         /// </summary>
-        private bool SendEot()
+        private bool SendUntilAck(byte[] packet)
         {
             for (int retry = 0; retry < 10; retry++)
             {
-                serialPort.Write(new byte[] { SYMBOL_EOT }, 0, 1);
+                serialPort.Write(packet, 0, packet.Length);
                 int reply = ReadReply(SYMBOL_ACK, SYMBOL_NAK);
                 if (reply == SYMBOL_ACK)
                     return true;

@@ -55,11 +55,15 @@ namespace TestView.Tests
         private static string Message(string caption)
         {
             Form box = null;
-            Ui.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption && f.Visible)) != null, caption, 60000);
+            Ui.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption)) != null, caption, 60000);
             var text = Ui.Get<string>(box, "msgbox_text");
-            // on the thread that showed it: FileReceive shows its own from its reader thread
-            box.Invoke((Action)box.Close);
-            Ui.WaitUntil(() => !Application.OpenForms.Cast<Form>().Contains(box), "the box closed");
+            // on the thread that showed it (FileReceive shows its own from its reader thread), and
+            // again while a close that came before its modal loop ran is lost
+            for (int i = 0; i < 20 && Ui.Run(() => Application.OpenForms.Cast<Form>().Contains(box)); i++)
+            {
+                box.Invoke((Action)box.Close);
+                Thread.Sleep(250);
+            }
             return text;
         }
 
