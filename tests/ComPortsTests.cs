@@ -193,6 +193,17 @@ namespace TestView.Tests
             Select(1);
             Ui.Click(ports, "PortClearClickevent");
             Assert.Equal(new[] { 3UL, 0UL }, new[] { Count(0, 9), Count(1, 10) });
+
+            // Send from the row menu: the test pattern goes out of row 0 only, until Stop
+            Select(0);
+            Ui.WithDialog("Send Format", () => Ui.Click(ports, "PortSendClickevent"), d => Ui.Click(d, "dataFormatSaveBtn_Click"));
+            Ui.WaitUntil(() => ComPorts.receiveCountList[1] > 100, "the test pattern on row 1");
+            Assert.Equal(0UL, ComPorts.sendCountList[1]);
+            Ui.Click(ports, "PortStopClickevent");
+            System.Threading.Thread.Sleep(300);
+            var count = ComPorts.receiveCountList[1];
+            System.Threading.Thread.Sleep(300);
+            Assert.Equal(count, ComPorts.receiveCountList[1]);
         }
 
         [Fact]
