@@ -61,6 +61,14 @@ namespace TestView.Tests
         private void WaitCount(int row, int column, ulong count) =>
             Ui.WaitUntil(() => count.Equals(Grid.Rows[row].Cells[column].Value), $"row {row} column {column} = {count}");
 
+        private static void AssertNothingMoreArrives(int row)
+        {
+            System.Threading.Thread.Sleep(300);
+            var count = ComPorts.receiveCountList[row];
+            System.Threading.Thread.Sleep(300);
+            Assert.Equal(count, ComPorts.receiveCountList[row]);
+        }
+
         private TerminalForm Terminal(int index) => Ui.Main.terminalFormList[index];
 
         private static string TerminalText(TerminalForm terminal) => Ui.Run(() => Ui.Get<TextBox>(terminal, "terminalTextBox").Text);
@@ -171,10 +179,7 @@ namespace TestView.Tests
             start();
             Ui.WaitUntil(() => ComPorts.receiveCountList[0] > 1000, "the test pattern");
             Ui.Click(ports, "comPortsStopDataBtn_Click");
-            System.Threading.Thread.Sleep(500);
-            var count = ComPorts.receiveCountList[0];
-            System.Threading.Thread.Sleep(500);
-            Assert.Equal(count, ComPorts.receiveCountList[0]);
+            AssertNothingMoreArrives(0);
         }
 
         [Fact]
@@ -200,10 +205,7 @@ namespace TestView.Tests
             Ui.WaitUntil(() => ComPorts.receiveCountList[1] > 100, "the test pattern on row 1");
             Assert.Equal(0UL, ComPorts.sendCountList[1]);
             Ui.Click(ports, "PortStopClickevent");
-            System.Threading.Thread.Sleep(300);
-            var count = ComPorts.receiveCountList[1];
-            System.Threading.Thread.Sleep(300);
-            Assert.Equal(count, ComPorts.receiveCountList[1]);
+            AssertNothingMoreArrives(1);
         }
 
         [Fact]
