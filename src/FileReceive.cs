@@ -543,6 +543,7 @@ namespace TestView3._0
                     _ = MessageBoxEx.Show(this, "No file path.", "Error");
                     return;
                 }
+                selectedPath = filepathTBox.Text;
 
                 // 各値を初期値に設定
                 seq_num = 0x01;

@@ -42,12 +42,8 @@ namespace TestView.Tests
         private FileReceive OpenReceive(string port = "COM2")
         {
             var receive = Open<FileReceive>("fileReceiveToolStripMenuItem_Click", "fileReceiveForm", port);
-            Ui.Do(() =>
-            {
-                // what the folder dialog of Search sets
-                typeof(FileReceive).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(receive, Path.Combine(folder, "in"));
-                Ui.Get<TextBox>(receive, "filepathTBox").Text = Path.Combine(folder, "in");
-            });
+            // the destination as a user types it into the box
+            Ui.Do(() => Ui.Get<TextBox>(receive, "filepathTBox").Text = Path.Combine(folder, "in"));
             Ui.Click(receive, "receiveBtn_Click");
             return receive;
         }
