@@ -239,7 +239,8 @@ namespace TestView3._0
                     {
                         mainForm.socketTerminalFormList[i].Dispose();
                     }
-                    socketPortList[i].Dispose();
+                    if (socketPortList[i] != null)
+                        socketPortList[i].Dispose();
                 }
                 mainForm.socketPorts = null;
             }
@@ -570,6 +571,7 @@ namespace TestView3._0
             terminalOpenCount = 0;
             for (int i = 0; i < idxcount; i++)
             {
+                if (socketPortList[i] != null)
                 {
                     if (socketPortList[i].Connected == true)
                     {
@@ -657,7 +659,6 @@ namespace TestView3._0
                 IPEndPoint ipep = new IPEndPoint(IPAddress.Any, listenPortNumber);
                 socketPort.Bind(ipep);
                 socketPort.Listen(10);
-                socketPort.BeginAccept(TCPServerAcceptCallback, socketPort);
                 SocketGridViewCell(gridViewIndex, 1, "Listening");
                 if (idxcount > gridViewIndex)
                 {
@@ -667,6 +668,7 @@ namespace TestView3._0
                 {
                     socketPortList[gridViewIndex] = socketPort;
                 }
+                socketPort.BeginAccept(TCPServerAcceptCallback, socketPort);
             }
             catch (Exception ex) 
             {
@@ -789,7 +791,7 @@ namespace TestView3._0
                 idx = 0;
                 while (idx < idxcount)
                 {
-                    if (socketPortList[idx].Equals(socket))
+                    if (socket.Equals(socketPortList[idx]))
                     {
                         Socket workingSocket = socket.EndAccept(ar);
                         AsyncObject acceptObj = new AsyncObject(4096);

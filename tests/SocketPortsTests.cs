@@ -280,6 +280,28 @@ namespace TestView.Tests
         }
 
         [Fact]
+        public void ARowWhosePortIsTakenLeavesTheOtherRowsToConnectShowAndClose()
+        {
+            Listen(47900);
+            var sp = Open(false, (Server, 47900, 1, 2));
+            Press(sp, "socketPortsTerminalBtn");
+            Assert.Empty(Ui.Run(() => Application.OpenForms.OfType<SocketTerminalForm>().ToArray()));
+            Press(sp, "socketPortsConnectBtn");
+            WaitCell(sp, 1, 1, "Listening");
+            var peer = Connect(47901);
+            WaitCell(sp, 1, 1, "Connected");
+            Assert.Equal("Closed", Cell(sp, 0, 1));
+            Press(sp, "socketPortsTerminalBtn");
+            var terminal = Ui.Run(() => Ui.Main.socketTerminalFormList[1]);
+            Assert.Equal("TCP Server_127.0.0.1:47901", Ui.Run(() => terminal.Text));
+
+            Ui.Do(sp.Close);
+            Assert.True(Ui.Run(() => terminal.IsDisposed));
+            Assert.Equal("", Read(peer, 1));
+            Assert.Null(Ui.Main.socketPorts);
+        }
+
+        [Fact]
         public void DialogHandsBackFiveValuesARowAndRefusesABadAddress()
         {
             OpenTCPUDPPort dialog = null;
