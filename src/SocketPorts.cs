@@ -1134,6 +1134,7 @@ namespace TestView3._0
                         {
                             socketPortList[index].Close();
                             System.Console.WriteLine(ex);
+                            break;
                         }
                     }
                     else
@@ -1179,6 +1180,7 @@ namespace TestView3._0
                         catch
                         {
                             socketPortList[index].Close();
+                            break;
                         }
                     }
                 }

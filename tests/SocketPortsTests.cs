@@ -302,6 +302,27 @@ namespace TestView.Tests
         }
 
         [Fact]
+        public void AFailedUdpSendEndsTheAutomaticSending()
+        {
+            Ui.WithDialog("Open TCP/UDP Port", OpenDialog, d =>
+            {
+                Fill(d, true, new[] { (Udp, 47920, 47930, 1) });
+                Ui.Get<TextBox[]>(d, "remoteIPTBox")[0].Text = "127.255.255.255";     // refused: a broadcast needs SO_BROADCAST
+                Ui.Get<Button>(d, "openTCPUDPPortOkButton").PerformClick();
+            });
+            var sp = (SocketPorts)Ui.WaitForm("Socket Ports");
+            WaitCell(sp, 0, 1, "Connected");
+            Press(sp, "socketPortsSendDataBtn");
+            var send = Ui.WaitForm("Socket Send Format");
+            Check(send, "autoSendChkBox", true);
+            Press(send, "dataFormatSaveBtn");
+            WaitCell(sp, 0, 1, "Disconnected");
+            Thread.Sleep(300);
+            Press(sp, "socketPortsStopDataBtn");
+            Assert.Equal("286", Cell(sp, 0, 4));    // the one block tried, not one for each pass of a spinning loop
+        }
+
+        [Fact]
         public void DialogHandsBackFiveValuesARowAndRefusesABadAddress()
         {
             OpenTCPUDPPort dialog = null;
