@@ -223,6 +223,7 @@ namespace TestView3._0
             timerwhileflag = false;
             receiveWhileFlag = false;
             sendwhileflag = false;
+            refreshTimer.Dispose();
             try
             {
                 for (int i = 0; i < idxcount; i++)

@@ -192,7 +192,7 @@ namespace TestView3._0
             {
                 if (!t.Text.Equals(""))
                 {
-                    if (int.Parse(t.Text) >= 60000)
+                    if (int.Parse(t.Text) > 60000)
                     {
                         t.Text = 100.ToString();
                     }
