@@ -53,7 +53,7 @@ namespace TestView3._0
             MacroValue = new List<byte[]>();
             try
             {
-                StreamReader file = new StreamReader(Application.StartupPath+"\\init.ini");
+                using StreamReader file = new StreamReader(Application.StartupPath+"\\init.ini");
                 bool line_macro = false;
                 int num_macro = 0;
                 while (file.Peek() >= 0)
@@ -280,7 +280,7 @@ namespace TestView3._0
             {
                 try
                 {
-                    StreamReader file = new StreamReader(Application.StartupPath + "\\init.ini");
+                    using StreamReader file = new StreamReader(Application.StartupPath + "\\init.ini");
                     int num_macro = 0;
                     bool line_macro = false;
                     String readData="";
@@ -758,7 +758,7 @@ namespace TestView3._0
                 {
                     j++;
                     valueString = "";
-                    while (!value[j].Equals('>'))
+                    while (j < value.Length && !value[j].Equals('>'))
                     {
                         valueString += value[j];
                         j++;

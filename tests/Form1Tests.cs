@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
@@ -6,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using TestView3._0;
 using Xunit;
@@ -37,6 +39,25 @@ namespace TestView.Tests
             for (int i = 0; i < count; i++)
                 Ui.Call(ports, "TerminalFormOpen", i);
             return (ports, Ui.Run(() => F.socketTerminalFormList.Take(count).ToArray()));
+        }
+
+        /// <summary>
+        /// A second main window, started as Program.Main starts one; fails on what its Load throws,
+        /// which Mono hands to the UI thread's ThreadException, not to Show.
+        /// </summary>
+        private static Form1 Start()
+        {
+            Exception error = null;
+            ThreadExceptionEventHandler failed = (s, e) => error = e.Exception;
+            var form = Ui.Run(() =>
+            {
+                var f = new Form1();
+                Application.ThreadException += failed;
+                try { f.Show(); } finally { Application.ThreadException -= failed; }
+                return f;
+            });
+            Assert.Null(error);
+            return form;
         }
 
         private static void CloseAll()
@@ -97,6 +118,57 @@ namespace TestView.Tests
             finally
             {
                 Ui.Do(() => { F.LastBaudrate = baud; F.MacroValue.Clear(); F.MacroValue.AddRange(saved); });
+                if (ini != null) File.WriteAllText(Ui.IniPath, ini);
+            }
+        }
+
+        [Fact]
+        public void AMacroWithAnOpenBracketUnclosedLoadsAtStartAndAfterTheMacroDialog()
+        {
+            var (ini, saved) = (File.Exists(Ui.IniPath) ? File.ReadAllText(Ui.IniPath) : null, Ui.Run(() => F.MacroValue.ToList()));
+            var text = " [Serial]\n9600\n [Macro]\nAT<0d\n" + new string('\n', 11);
+            File.WriteAllText(Ui.IniPath, text);
+            Form1 form = null;
+            try
+            {
+                form = Start();
+                Assert.Equal(text, File.ReadAllText(Ui.IniPath));
+                Assert.Equal("AT\r", Encoding.ASCII.GetString(form.MacroValue[0]));
+
+                Form dialog = null;
+                Ui.WithDialog("Macro", () => Ui.Click(F, "macroToolStripMenuItem_Click"), d =>
+                {
+                    dialog = d;
+                    Ui.Get<TextBox[]>(d, "macroTBox")[1].Text = "ok<41";
+                    Ui.Get<Button>(d, "macroOkButton").PerformClick();
+                });
+                Ui.WaitUntil(() => dialog.IsDisposed, "Macro to close");
+                Assert.Equal(new[] { "AT\r", "okA" }, Ui.Run(() => F.MacroValue.Take(2).Select(Encoding.ASCII.GetString).ToArray()));
+            }
+            finally
+            {
+                Ui.CloseAll(form);
+                Ui.Do(() => { F.MacroValue.Clear(); F.MacroValue.AddRange(saved); });
+                if (ini != null) File.WriteAllText(Ui.IniPath, ini);
+            }
+        }
+
+        [Fact]
+        public void AnInitIniThatFailsWhileReadingIsWrittenAnewWithTheDefaultsAtStart()
+        {
+            var ini = Ui.Run(() => File.Exists(Ui.IniPath) ? File.ReadAllText(Ui.IniPath) : null); // the main window has started on the usual init.ini
+            // a macro longer than the 1024 bytes GetMacroValue makes room for throws while reading
+            File.WriteAllText(Ui.IniPath, " [Serial]\n9600\n [Macro]\n" + new string('x', 1100) + "\n" + new string('\n', 11));
+            Form1 form = null;
+            try
+            {
+                form = Start();
+                Assert.Equal(new[] { " [Serial]", "9600", " [Macro]", "Test<20>Data<0d><0a>" }.Concat(Enumerable.Repeat("", 11)), File.ReadAllLines(Ui.IniPath));
+                Assert.Equal("Test Data\r\n", Encoding.ASCII.GetString(form.MacroValue[0]));
+            }
+            finally
+            {
+                Ui.CloseAll(form);
                 if (ini != null) File.WriteAllText(Ui.IniPath, ini);
             }
         }
