@@ -243,6 +243,7 @@ namespace TestView3._0
                     this.comPorts.Show();
                 this.cOMPortToolStripMenuItem.Enabled = false;
             }
+            openSerialPortSetting.Dispose();
         }
 
         private void tCPUDPPortToolStripMenuItem_Click(object sender, EventArgs e)
@@ -263,6 +264,7 @@ namespace TestView3._0
                     this.socketPorts.Show();
                 this.tCPUDPPortToolStripMenuItem.Enabled = false;
             }
+            openTCPUDPPort.Dispose();
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
