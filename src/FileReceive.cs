@@ -428,6 +428,7 @@ namespace TestView3._0
             {
                 file.Dispose();
             }
+            requestTimer.Dispose();
         }
 
         /// <summary>
@@ -1126,6 +1127,8 @@ namespace TestView3._0
             }
             catch
             {
+                Abort("Error", false);
+                return;
             }
             LabelText(totalByteLabel, filesize.ToString() + " Bytes");
             timerwhileflag = true;
@@ -1424,6 +1427,10 @@ namespace TestView3._0
                                     _ = MessageBoxEx.Show(this, "Receive Success!", "Success");
                                     ButtonText(receiveBtn, "Receive");
                                 }
+                                else if (packet[1] == last_seq)
+                                {
+                                    // 同じブロックの再送(ACKが失われた): 書き込み済みなのでACKのみ
+                                }
                                 else if ((receivedDataLength + 128) < filesize)
                                 {
                                     file.Write(packet, 3, 128);
@@ -1434,13 +1441,14 @@ namespace TestView3._0
                                     file.Write(packet, 3, filesize - receivedDataLength);
                                     receivedDataLength += filesize - receivedDataLength;
                                 }
+                                last_seq = packet[1];
                                 LabelText(receivedByteLabel, receivedDataLength.ToString() + " Bytes");
-                                LabelText(transferRateLabel, ((receivedDataLength * 100) / filesize).ToString() + " %");
+                                LabelText(transferRateLabel, (((long)receivedDataLength * 100) / filesize).ToString() + " %");
                                 sendAckpacket();
                             }
                             else
                             {
-                                sendAbort();
+                                sendNakpacket();
                             }
                         }
                     }
@@ -1471,6 +1479,11 @@ namespace TestView3._0
                                 catch (Exception e)
                                 {
                                     System.Console.WriteLine(e);
+                                    receivedStarted = false;
+                                    sendAbort();
+                                    ButtonText(receiveBtn, "Receive");
+                                    _ = MessageBoxEx.Show(this, "Receive Failed.", "Error");
+                                    return;
                                 }
 
                                 sendAckpacket();
@@ -1479,7 +1492,7 @@ namespace TestView3._0
                             }
                             else
                             {
-                                sendAbort();
+                                sendNakpacket();
                             }
                         }
                     }
@@ -1498,8 +1511,11 @@ namespace TestView3._0
                         // CRC判定
                         if ((packet[1027] == crcfooter[0]) && (packet[1028] == crcfooter[1]))
                         {
-                            // ペイロードを書き込み
-                            if ((receivedDataLength + 1024) < filesize)
+                            // ペイロードを書き込み (ACKが失われて再送されたブロックは書き込み済み)
+                            if (packet[1] == last_seq)
+                            {
+                            }
+                            else if ((receivedDataLength + 1024) < filesize)
                             {
                                 file.Write(packet, 3, 1024);
                                 receivedDataLength += 1024;
@@ -1509,6 +1525,7 @@ namespace TestView3._0
                                 file.Write(packet, 3, filesize - receivedDataLength);
                                 receivedDataLength += filesize - receivedDataLength;
                             }
+                            last_seq = packet[1];
                             LabelText(receivedByteLabel, receivedDataLength.ToString() + " Bytes");
                             ProgressBar_Step();
                             sendAckpacket();
@@ -1516,7 +1533,7 @@ namespace TestView3._0
                         }
                         else
                         {
-                            sendAbort();
+                            sendNakpacket();
                         }
                     }
                 }
@@ -1556,7 +1573,7 @@ namespace TestView3._0
             {
                 LabelText(this.elapsedTimerLabel, string.Format("{0:00}:{1:00}:{2:00}",
                                            watch.Elapsed.Days * 24 + watch.Elapsed.Hours, watch.Elapsed.Minutes, watch.Elapsed.Seconds));
-                var zanzantime = filesize == 0 ? 0 : estimatedtime - estimatedtime * receivedDataLength / filesize;
+                var zanzantime = filesize == 0 ? 0 : estimatedtime - (long)estimatedtime * receivedDataLength / filesize;
                 LabelText(this.remainingTimerLabel, string.Format("{0:00}:{1:00}:{2:00}",
                                            zanzantime / (60 * 60), zanzantime / 60 % 60, zanzantime % 60));
                 Thread.Sleep(50);
@@ -1619,12 +1636,12 @@ namespace TestView3._0
                     progressBar1.Minimum = 0;
                     progressBar1.Maximum = filesize / 1024;
                     progressBar1.PerformStep();
-                    transferRateLabel.Text = ((receivedDataLength * 100) / filesize).ToString() + "%";
+                    transferRateLabel.Text = (((long)receivedDataLength * 100) / filesize).ToString() + "%";
                 }
                 else
                 {
                     progressBar1.PerformStep();
-                    transferRateLabel.Text = ((receivedDataLength * 100) / filesize).ToString() + "%";
+                    transferRateLabel.Text = (((long)receivedDataLength * 100) / filesize).ToString() + "%";
                 }
             }
         }

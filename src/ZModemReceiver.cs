@@ -88,7 +88,8 @@ namespace TestView3._0
                 case ZFILE:
                     {
                         // A new file offer restarts at offset 0, so the ZRPOS that follows asks
-                        // the sender to start from the beginning.
+                        // the sender to start from the beginning; bytes already written go.
+                        _fileStream.SetLength(0);
                         _filePos = 0;
                         SendZRPOS();
                         break;
@@ -118,7 +119,7 @@ namespace TestView3._0
         {
             if (_fileStream != null)
             {
-                try { _fileStream.Dispose(); } catch { }
+                _fileStream.Dispose();
             }
         }
     }

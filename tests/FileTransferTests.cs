@@ -39,11 +39,11 @@ namespace TestView.Tests
             return form;
         }
 
-        private FileReceive OpenReceive(string port = "COM2")
+        private FileReceive OpenReceive(string port = "COM2", string destination = null)
         {
             var receive = Open<FileReceive>("fileReceiveToolStripMenuItem_Click", "fileReceiveForm", port);
             // the destination as a user types it into the box
-            Ui.Do(() => Ui.Get<TextBox>(receive, "filepathTBox").Text = Path.Combine(folder, "in"));
+            Ui.Do(() => Ui.Get<TextBox>(receive, "filepathTBox").Text = destination ?? Path.Combine(folder, "in"));
             Ui.Click(receive, "receiveBtn_Click");
             return receive;
         }
@@ -95,6 +95,61 @@ namespace TestView.Tests
             Assert.Equal("Receive Success!", Message("Success"));
             Assert.True(sb.WaitForExit(10000));
             Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(Path.Combine(folder, "in", "data.bin")));
+        }
+
+        /// <summary>A YModem block as a sender writes it: SOH (128) or STX (1024), seq, ~seq, payload, CRC.</summary>
+        private static void Block(SerialPort peer, int seq, byte[] payload)
+        {
+            var crc = new Crc16Ccitt(InitialCrcValue.Zeros).ComputeChecksumBytes(payload);
+            var block = new byte[] { (byte)(payload.Length == 128 ? 0x01 : 0x02), (byte)seq, (byte)(255 - seq) }.Concat(payload).Concat(crc).ToArray();
+            peer.Write(block, 0, block.Length);
+        }
+
+        /// <summary>The receiver's answer, past the 'C's with which it asks for blocks.</summary>
+        private static int Reply(SerialPort peer)
+        {
+            int b;
+            while ((b = peer.ReadByte()) == 'C') { }
+            return b;
+        }
+
+        [Fact]
+        public void ABlockSentAgainAfterItsAckWasLostIsWrittenOnce()
+        {
+            var data = File.ReadAllBytes(MakeFile(1500));
+            OpenReceive("COM1");
+            using (var peer = new SerialPort("COM2", 115200) { ReadTimeout = 10000 })
+            {
+                peer.Open();
+                Block(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
+                Assert.Equal(0x06, Reply(peer));
+                Block(peer, 1, FileSend.BuildDataBlock(data, 0));
+                Assert.Equal(0x06, Reply(peer));
+                Block(peer, 1, FileSend.BuildDataBlock(data, 0));
+                Assert.Equal(0x06, Reply(peer));
+                Block(peer, 2, FileSend.BuildDataBlock(data, 1024));
+                Assert.Equal(0x06, Reply(peer));
+                peer.Write(new byte[] { 0x04 }, 0, 1);
+                Assert.Equal(0x15, Reply(peer));
+                peer.Write(new byte[] { 0x04 }, 0, 1);
+                Assert.Equal(0x06, Reply(peer));
+                Block(peer, 0, new byte[128]);
+                Assert.Equal("Receive Success!", Message("Success"));
+            }
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "in", "data.bin")));
+        }
+
+        [Fact]
+        public void ReceiveIntoAFolderThatIsNotThereCancelsAndSaysSo()
+        {
+            OpenReceive("COM1", Path.Combine(folder, "missing"));
+            using (var peer = new SerialPort("COM2", 115200) { ReadTimeout = 10000 })
+            {
+                peer.Open();
+                Block(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
+                Assert.Equal(0x18, Reply(peer));
+                Assert.Equal("Receive Failed.", Message("Error"));
+            }
         }
 
         [Fact]
