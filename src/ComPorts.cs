@@ -808,7 +808,8 @@ namespace TestView3._0
                 GridViewCell(idx, 9, sendCountList[idx]);
                 GridViewCell(idx, 10, receiveCountList[idx]);
 
-                receiveThreadList[idx].Abort();
+                // on a first connect the receive thread may not be stored yet
+                receiveThreadList[idx]?.Abort();
                 return;
             }
 
@@ -1071,6 +1072,7 @@ namespace TestView3._0
                         {
                             defaultReceiveSWFlowcontrol = false;
                         }
+                        defaultHandshake = (int)serialPortList[i].Handshake;
                         if (int.Parse(serialSetting.PassValue[7]) == 0)
                         {
                             receiveCTS[i] = false;
@@ -1107,7 +1109,7 @@ namespace TestView3._0
                         serialPortList[i].Close();
                         dataGridView1.Rows[i].Cells[1].Value = "Conn Err";
                         this.SetButtonEnable(comPortsConnectBtn, true);
-                        receiveThreadList[i].Abort();
+                        receiveThreadList[i]?.Abort();
                         break;
                     }
                 }
@@ -1860,6 +1862,9 @@ namespace TestView3._0
 
             while (receivewhileflag[index])
             {
+                // Disconnect or Close may close the port between the IsOpen check and the read
+                try
+                {
                 // 포트가 열려있는 상태일 때
                 if (serialPort.IsOpen)
                 {
@@ -1929,6 +1934,10 @@ namespace TestView3._0
                             }
                         }
                     }
+                }
+                }
+                catch (Exception)
+                {
                 }
 
                 Thread.Sleep(powerSend);

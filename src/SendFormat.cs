@@ -243,7 +243,7 @@ namespace TestView3._0
             {
                 if (!textbox.Text.Equals(""))
                 {
-                    if (int.Parse(textbox.Text) >= 60000)
+                    if (int.Parse(textbox.Text) > 60000)
                     {
                         if (int.Parse(textbox.Text) < 0)
                         {
