@@ -1511,9 +1511,10 @@ namespace TestView3._0
                         // CRC判定
                         if ((packet[1027] == crcfooter[0]) && (packet[1028] == crcfooter[1]))
                         {
-                            // ペイロードを書き込み (ACKが失われて再送されたブロックは書き込み済み)
+                            // ペイロードを書き込み
                             if (packet[1] == last_seq)
                             {
+                                // 同じブロックの再送(ACKが失われた): 書き込み済みなのでACKのみ
                             }
                             else if ((receivedDataLength + 1024) < filesize)
                             {
