@@ -62,11 +62,11 @@ namespace TestView3._0
         /// <summary>受信モード。</summary>
         private int receiveMode;
 
-        private const int MODE_XMODEM = 0;
-        private const int MODE_YMODEM = 1;
+        private const int MODE_YMODEM = 0;
+        private const int MODE_ZMODEM = 1;
 
         /// <summary>受信バッファ。</summary>
-        private readonly byte[] _rcvPacket = new byte[1024 * 8 + 6];
+        private readonly byte[] _rcvPacket = new byte[MAX_BLOCK + 6];
 
         protected const byte ZPAD = 0x2a;   // ZModem package header
         protected const byte ZDLE = 0x18;	// ZModem Escape
@@ -584,7 +584,7 @@ namespace TestView3._0
         /// <param name="e">上手く使えばデータを遅れるかも</param>
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            if (receiveMode == MODE_XMODEM)
+            if (receiveMode == MODE_YMODEM)
             {
                 if (receivedBinary == true)
                 {
@@ -817,7 +817,7 @@ namespace TestView3._0
                             break;
                         case State.GetHexEOL:
                             var eol = (byte)(b & 0x7F);
-                            if (eol == 0x0A || eol == 0x0D)
+                            if (eol == LF || eol == CR)
                             {
                                 _bytesNeeded--;
                                 if (_bytesNeeded <= 0)
@@ -1257,8 +1257,8 @@ namespace TestView3._0
         }
 
         private readonly byte[] _abortSeq = new byte[] {
-            0x18, 0x18, 0x18, 0x18, 0x18, 0x18, 0x18, 0x18, 0x18, 0x18,
-            0x08, 0x08, 0x08, 0x08, 0x08, 0x08, 0x08, 0x08, 0x08, 0x08 };
+            CAN, CAN, CAN, CAN, CAN, CAN, CAN, CAN, CAN, CAN,
+            BS, BS, BS, BS, BS, BS, BS, BS, BS, BS };
 
         protected void SendAbortSequence()
         {
@@ -1461,9 +1461,9 @@ namespace TestView3._0
                             // CRC判定
                             if ((packet[131] == crcfooter[0]) && (packet[132] == crcfooter[1]))
                             {
-                                int b = Array.IndexOf(packet, (byte)0x00, 2);
-                                filename = System.Text.Encoding.Default.GetString(packet, 3, (int)(b - 3));
-                                filesize = int.Parse(System.Text.Encoding.ASCII.GetString(packet, b + 1, Array.IndexOf(packet, (byte)0x00, b + 1) - (b + 1)).Split(' ')[0]);
+                                int nameEnd = Array.IndexOf(packet, (byte)0x00, 2);
+                                filename = System.Text.Encoding.Default.GetString(packet, 3, nameEnd - 3);
+                                filesize = int.Parse(System.Text.Encoding.ASCII.GetString(packet, nameEnd + 1, Array.IndexOf(packet, (byte)0x00, nameEnd + 1) - (nameEnd + 1)).Split(' ')[0]);
                                 receivedStarted = true;
                                 LabelText(totalByteLabel, filesize.ToString() + " Bytes");
 
@@ -1569,7 +1569,7 @@ namespace TestView3._0
         {
             var watch = new System.Diagnostics.Stopwatch();
             watch.Start();
-            var estimatedtime = (int)((filesize / (serialPort.BaudRate / 13)));
+            var estimatedtime = filesize / (serialPort.BaudRate / 13);
             while ((timerwhileflag == true) && serialPort.IsOpen)
             {
                 LabelText(this.elapsedTimerLabel, string.Format("{0:00}:{1:00}:{2:00}",
@@ -1655,7 +1655,7 @@ namespace TestView3._0
         private void sendAbort()
         {
             char[] data = new char[1];
-            data[0] = (char)(0x18);
+            data[0] = (char)SYMBOL_CA;
             if (serialPort.IsOpen == true)
             {
                 serialPort.Write(data, 0, 1);
@@ -1678,7 +1678,7 @@ namespace TestView3._0
         /// </summary>
         private void sendRequestpacket()
         {
-            if (receiveMode == MODE_XMODEM)
+            if (receiveMode == MODE_YMODEM)
             {
                 char[] data = new char[1];
                 data[0] = 'C';
@@ -1761,19 +1761,19 @@ namespace TestView3._0
         private void sendAckpacket()
         {
             char[] data = new char[1];
-            data[0] = (char)(0x06);
+            data[0] = (char)SYMBOL_ACK;
             serialPort.Write(data, 0, 1);
         }
 
         private void protocolCBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (protocolCBox.SelectedIndex == MODE_XMODEM)
+            if (protocolCBox.SelectedIndex == MODE_YMODEM)
             {
-                receiveMode = MODE_XMODEM;
+                receiveMode = MODE_YMODEM;
             }
             else
             {
-                receiveMode = MODE_YMODEM;
+                receiveMode = MODE_ZMODEM;
                 _sndBuff = new byte[1032];
             }
         }
@@ -1783,7 +1783,7 @@ namespace TestView3._0
         private void sendNakpacket()
         {
             char[] data = new char[1];
-            data[0] = (char)(0x15);
+            data[0] = (char)SYMBOL_NAK;
             serialPort.Write(data, 0, 1);
         }
         #endregion
