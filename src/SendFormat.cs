@@ -116,9 +116,9 @@ namespace TestView3._0
                 lf_chkbox[i].Checked = lfCheckedValue[i];
                 if (hexModeValue == true)
                 {
-                    if (sendData[i].Length >= 2 && (sendData[i].Substring(sendData[i].Length - 2, 2)).Equals("0A"))
+                    if (sendData[i].Length >= 2 && sendData[i].Substring(sendData[i].Length - 2, 2).Equals("0A"))
                     {
-                        if (sendData[i].Length >= 4 && (sendData[i].Substring(sendData[i].Length - 4, 2)).Equals("0D"))
+                        if (sendData[i].Length >= 4 && sendData[i].Substring(sendData[i].Length - 4, 2).Equals("0D"))
                         {
                             cr_chkbox[i].Checked = true;
                             lf_chkbox[i].Checked = true;
@@ -130,7 +130,7 @@ namespace TestView3._0
                             sendData[i] = sendData[i].Substring(0, sendData[i].Length - 2);
                         }
                     }
-                    else if (sendData[i].Length >= 2 && (sendData[i].Substring(sendData[i].Length - 2, 2)).Equals("0D"))
+                    else if (sendData[i].Length >= 2 && sendData[i].Substring(sendData[i].Length - 2, 2).Equals("0D"))
                     {
                         cr_chkbox[i].Checked = true;
                         sendData[i] = sendData[i].Substring(0, sendData[i].Length - 2);
@@ -138,9 +138,9 @@ namespace TestView3._0
                 }
                 else
                 {
-                    if (sendData[i].Length >= 1 && (sendData[i])[sendData[i].Length - 1].Equals('\n'))
+                    if (sendData[i].Length >= 1 && sendData[i][sendData[i].Length - 1].Equals('\n'))
                     {
-                        if (sendData[i].Length >= 2 && (sendData[i])[sendData[i].Length - 2].Equals('\r'))
+                        if (sendData[i].Length >= 2 && sendData[i][sendData[i].Length - 2].Equals('\r'))
                         {
                             cr_chkbox[i].Checked = true;
                             lf_chkbox[i].Checked = true;
@@ -152,7 +152,7 @@ namespace TestView3._0
                             sendData[i] = sendData[i].Substring(0, sendData[i].Length - 1);
                         }
                     }
-                    else if (sendData[i].Length >= 1 && (sendData[i])[sendData[i].Length - 1].Equals('\r'))
+                    else if (sendData[i].Length >= 1 && sendData[i][sendData[i].Length - 1].Equals('\r'))
                     {
                         cr_chkbox[i].Checked = true;
                         sendData[i] = sendData[i].Substring(0, sendData[i].Length - 1);

@@ -208,41 +208,41 @@ namespace TestView3._0
                 sendValue[0] = baudRateCBox.Text;
                 sendValue[1] = dataBitsCBox.Text;
 
-                sendValue[2] = (parityCBox.SelectedIndex).ToString();
+                sendValue[2] = parityCBox.SelectedIndex.ToString();
 
                 sendValue[3] = stopBitsValue[stopBitsCBox.SelectedIndex];
 
-                sendValue[4] = (rtsCBox.SelectedIndex).ToString();
+                sendValue[4] = rtsCBox.SelectedIndex.ToString();
 
-                sendValue[5] = (dtrCBox.SelectedIndex).ToString();
+                sendValue[5] = dtrCBox.SelectedIndex.ToString();
 
                 if (sendSWFlowChkBox.Checked)
                 {
-                    sendValue[6] = ((int)1).ToString();
-                    sendValue[9] = ((int)1).ToString();
+                    sendValue[6] = (1).ToString();
+                    sendValue[9] = (1).ToString();
                 }
                 else
                 {
-                    sendValue[6] = ((int)0).ToString();
-                    sendValue[9] = ((int)0).ToString();
+                    sendValue[6] = (0).ToString();
+                    sendValue[9] = (0).ToString();
                 }
 
                 if (ctsChkBox.Checked)
                 {
-                    sendValue[7] = ((int)1).ToString();
+                    sendValue[7] = (1).ToString();
                 }
                 else
                 {
-                    sendValue[7] = ((int)0).ToString();
+                    sendValue[7] = (0).ToString();
                 }
 
                 if (dsrChkBox.Checked)
                 {
-                    sendValue[8] = ((int)1).ToString();
+                    sendValue[8] = (1).ToString();
                 }
                 else
                 {
-                    sendValue[8] = ((int)0).ToString();
+                    sendValue[8] = (0).ToString();
                 }
 
                 return sendValue;

@@ -71,7 +71,7 @@ namespace TestView3._0
             {
                 if (hexModeValue == true)
                 {
-                    if (sendData[i].Length >= 2 && (sendData[i].Substring(sendData[i].Length - 2, 2).Equals("0A")))
+                    if (sendData[i].Length >= 2 && sendData[i].Substring(sendData[i].Length - 2, 2).Equals("0A"))
                     {
                         if (sendData[i].Length >= 4 && sendData[i].Substring(sendData[i].Length - 4, 2).Equals("0D"))
                         {
@@ -209,11 +209,11 @@ namespace TestView3._0
             TextBox t = (TextBox)sender;
             try
             {
-                if (!(int.Parse(t.Text) <= 60000))
+                if (int.Parse(t.Text) > 60000)
                 {
                     t.Text = 100.ToString();
                 }
-                else if (!(int.Parse(t.Text) >= 0))
+                else if (int.Parse(t.Text) < 0)
                 {
                     t.Text = 100.ToString();
                 }
