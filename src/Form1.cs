@@ -364,8 +364,7 @@ namespace TestView3._0
                             }
                         }
 
-                        int startTerminalStart = comPorts.Size.Height + socketPorts.Size.Height;
-                        TileEvent(startTerminalStart);
+                        TileEvent(comPorts.Size.Height + socketPorts.Size.Height);
                     }
                 }
                 else if (comPorts != null)
@@ -389,8 +388,7 @@ namespace TestView3._0
                                 comPorts.sendFormat.BringToFront();
                             }
                         }
-                        int startTerminalStart = comPorts.Size.Height;
-                        TileEvent(startTerminalStart);
+                        TileEvent(comPorts.Size.Height);
                     }
                 }
                 else
@@ -415,8 +413,7 @@ namespace TestView3._0
                                 socketPorts.socketSendFormat.BringToFront();
                             }
                         }
-                        int startTerminalStart = socketPorts.Size.Height;
-                        TileEvent(startTerminalStart);
+                        TileEvent(socketPorts.Size.Height);
                     }
                 }
             }
@@ -425,7 +422,7 @@ namespace TestView3._0
         private void TileEvent(int terminalStartPointY)
         {
             int num_terminal=0;
-            int useScreenSizeX=0;
+            int tileIndex=0;
             int useScreenSizeY=0;
             int terminalStandardX = 1920;
             int terminalStandardY = 1080;
@@ -436,7 +433,7 @@ namespace TestView3._0
             int minusScreenSizeY = 92;
             int width = this.Width;
             int height = this.Height;
-            useScreenSizeX = 0;
+            tileIndex = 0;
             useScreenSizeY = 0;
             width -= minusScreenSizeX;
             if (terminalFormList != null)
@@ -489,9 +486,9 @@ namespace TestView3._0
                                 if (!terminalFormList[i].IsDisposed)
                                 {
                                     terminalFormList[i].Size = new Size(terminalStandardX, terminalStandardY);
-                                    terminalFormList[i].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                    terminalFormList[i].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                     terminalFormList[i].BringToFront();
-                                    useScreenSizeX++;
+                                    tileIndex++;
                                 }
                             }
                         }
@@ -504,9 +501,9 @@ namespace TestView3._0
                                     if (!socketTerminalFormList[i].IsDisposed)
                                     {
                                         socketTerminalFormList[i].Size = new Size(terminalStandardX, terminalStandardY);
-                                        socketTerminalFormList[i].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                        socketTerminalFormList[i].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                         socketTerminalFormList[i].BringToFront();
-                                        useScreenSizeX++;
+                                        tileIndex++;
                                     }
                                 }
                             }
@@ -531,18 +528,18 @@ namespace TestView3._0
                                     if (!terminalFormList[j].IsDisposed)
                                     {
                                         terminalFormList[j].Size = new Size(terminalStandardX, terminalStandardY);
-                                        if (useScreenSizeX < i)
+                                        if (tileIndex < i)
                                         {
-                                            terminalFormList[j].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                            terminalFormList[j].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                             terminalFormList[j].BringToFront();
                                         }
                                         else
                                         {
-                                            terminalFormList[j].Location = new Point((useScreenSizeX % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (useScreenSizeX / i)));
+                                            terminalFormList[j].Location = new Point((tileIndex % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (tileIndex / i)));
                                             terminalFormList[j].BringToFront();
                                         }
 
-                                        useScreenSizeX++;
+                                        tileIndex++;
                                     }
                                 }
                             }
@@ -555,18 +552,18 @@ namespace TestView3._0
                                         if (!socketTerminalFormList[j].IsDisposed)
                                         {
                                             socketTerminalFormList[j].Size = new Size(terminalStandardX, terminalStandardY);
-                                            if (useScreenSizeX < i)
+                                            if (tileIndex < i)
                                             {
-                                                socketTerminalFormList[j].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                                socketTerminalFormList[j].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                                 socketTerminalFormList[j].BringToFront();
                                             }
                                             else
                                             {
-                                                socketTerminalFormList[j].Location = new Point((useScreenSizeX % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (useScreenSizeX / i)));
+                                                socketTerminalFormList[j].Location = new Point((tileIndex % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (tileIndex / i)));
                                                 socketTerminalFormList[j].BringToFront();
                                             }
 
-                                            useScreenSizeX++;
+                                            tileIndex++;
                                         }
                                     }
                                 }
@@ -586,17 +583,17 @@ namespace TestView3._0
                                     if (!terminalFormList[j].IsDisposed)
                                     {
                                         terminalFormList[j].Size = new Size(terminalStandardX, terminalStandardY);
-                                        if (useScreenSizeX < i)
+                                        if (tileIndex < i)
                                         {
-                                            terminalFormList[j].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                            terminalFormList[j].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                             terminalFormList[j].BringToFront();
                                         }
                                         else
                                         {
-                                            terminalFormList[j].Location = new Point((useScreenSizeX % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (useScreenSizeX / i)));
+                                            terminalFormList[j].Location = new Point((tileIndex % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (tileIndex / i)));
                                             terminalFormList[j].BringToFront();
                                         }
-                                        useScreenSizeX++;
+                                        tileIndex++;
                                     }
                                 }
                             }
@@ -609,17 +606,17 @@ namespace TestView3._0
                                         if (!socketTerminalFormList[j].IsDisposed)
                                         {
                                             socketTerminalFormList[j].Size = new Size(terminalStandardX, terminalStandardY);
-                                            if (useScreenSizeX < i)
+                                            if (tileIndex < i)
                                             {
-                                                socketTerminalFormList[j].Location = new Point(useScreenSizeX * terminalStandardX, terminalStartPointY);
+                                                socketTerminalFormList[j].Location = new Point(tileIndex * terminalStandardX, terminalStartPointY);
                                                 socketTerminalFormList[j].BringToFront();
                                             }
                                             else
                                             {
-                                                socketTerminalFormList[j].Location = new Point((useScreenSizeX % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (useScreenSizeX / i)));
+                                                socketTerminalFormList[j].Location = new Point((tileIndex % i) * terminalStandardX, terminalStartPointY + (terminalStandardY * (tileIndex / i)));
                                                 socketTerminalFormList[j].BringToFront();
                                             }
-                                            useScreenSizeX++;
+                                            tileIndex++;
                                         }
                                     }
                                 }
