@@ -12,8 +12,8 @@ namespace TestView3._0
     {
         string[] sendValue = new string[21];
         string[] typeText = new string[] { "None", "TCP Client", "TCP Server", "UDP" };
-        string[] comPortCountText = new string[] { "0 Ports", "1 Ports", "2 Ports", "4 Ports", "8 Ports", "16 Ports", "24 Ports", "32 Ports", "64 Ports" };
-        string[] comPortCountValue = new string[] { "0", "1", "2", "4", "8", "16", "24", "32", "64" };
+        string[] portCountText = new string[] { "0 Ports", "1 Ports", "2 Ports", "4 Ports", "8 Ports", "16 Ports", "24 Ports", "32 Ports", "64 Ports" };
+        string[] portCountValue = new string[] { "0", "1", "2", "4", "8", "16", "24", "32", "64" };
 
         public OpenTCPUDPPort()
         {
@@ -30,7 +30,7 @@ namespace TestView3._0
             {
                 typeCBox[j].Items.AddRange(typeText);
                 typeCBox[j].SelectedIndex = 0;
-                countCBox[j].Items.AddRange(comPortCountText);
+                countCBox[j].Items.AddRange(portCountText);
                 countCBox[j].SelectedIndex = 1;
             }
         }
@@ -72,7 +72,7 @@ namespace TestView3._0
                     sendValue[j * 5 + 1] = remoteIPTBox[j].Text;
                     sendValue[j * 5 + 2] = localPortNumBox[j].Value.ToString();
                     sendValue[j * 5 + 3] = remotePortNumBox[j].Value.ToString();
-                    sendValue[j * 5 + 4] = comPortCountValue[countCBox[j].SelectedIndex];
+                    sendValue[j * 5 + 4] = portCountValue[countCBox[j].SelectedIndex];
                 }
                 sendValue[20] = connectChkBox.Checked ? "1" : "0";
                 return sendValue;

@@ -738,7 +738,7 @@ namespace TestView3._0
             }
         }
 
-        private void UDPAcceptCallback(IAsyncResult ar)
+        private void UDPReceiveCallback(IAsyncResult ar)
         {
             try
             {
@@ -772,7 +772,7 @@ namespace TestView3._0
                                 }
                             }
                             Array.Clear(tempUDPBuf, 0, tempUDPBuf.Length);
-                            socketPortList[i].BeginReceiveFrom(tempUDPBuf, 0, tempUDPBuf.Length, SocketFlags.None, ref clientEP, UDPAcceptCallback, socketPortList[i]);
+                            socketPortList[i].BeginReceiveFrom(tempUDPBuf, 0, tempUDPBuf.Length, SocketFlags.None, ref clientEP, UDPReceiveCallback, socketPortList[i]);
                         }
                     }
                 }
@@ -885,18 +885,18 @@ namespace TestView3._0
         public void timerThread(int index)
         {
             int idx = index;
-            Stopwatch custom = new Stopwatch();
-            custom.Start();
+            Stopwatch stopWatch = new Stopwatch();
+            stopWatch.Start();
             while (timerwhileflag)
             {
                 SocketGridViewCell(idx, 6, string.Format("{0:00}:{1:00}:{2:00}",
-                custom.Elapsed.Days * 24 + custom.Elapsed.Hours,
-                custom.Elapsed.Minutes,
-                custom.Elapsed.Seconds));
+                stopWatch.Elapsed.Days * 24 + stopWatch.Elapsed.Hours,
+                stopWatch.Elapsed.Minutes,
+                stopWatch.Elapsed.Seconds));
                 SocketGridViewSend(idx);
                 Thread.Sleep(50);
             }
-            custom.Stop();
+            stopWatch.Stop();
         }
 
         public void receiveThread(Socket socketPort, int index)
@@ -1063,9 +1063,9 @@ namespace TestView3._0
                                                        "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRS\nabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRST\nabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTU\n" +
                                                        "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUV\nabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVW\nabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWX\n" +
                                                        "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXY\nabcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ\n");
-            int cnt = 0, arrayLimit = 286, bytesPerTick = 30;
+            int cnt = 0, arrayLimit = 286, sendDelay = 30;
             int[] tmpInterval = new int[4];
-            int arrayMOD = (1430) / (arrayLimit);
+            int arrayMOD = 1430 / arrayLimit;
             byte[] endNRArr = new byte[] { (byte)0x0A };
             byte[] arraySmallNRBytes = System.Text.Encoding.ASCII.GetBytes(small);
             byte[] arraySmallBytes = System.Text.Encoding.ASCII.GetBytes(autosmall);
@@ -1129,7 +1129,7 @@ namespace TestView3._0
                             {
                                 cnt = 0;
                             }
-                            Thread.Sleep(bytesPerTick);
+                            Thread.Sleep(sendDelay);
                         }
                         catch (Exception ex)
                         {
@@ -1201,7 +1201,7 @@ namespace TestView3._0
                             {
                                 cnt = 0;
                             }
-                            Thread.Sleep(bytesPerTick);
+                            Thread.Sleep(sendDelay);
                         }
                         catch (Exception ex)
                         {
