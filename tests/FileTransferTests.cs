@@ -50,8 +50,7 @@ namespace TestView.Tests
 
         private static string Message(string caption)
         {
-            Form box = null;
-            Ui.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == caption)) != null, caption, 60000);
+            var box = Ui.WaitForm(caption, 60000);
             var text = Ui.Get<string>(box, "msgbox_text");
             // on the thread that showed it (FileReceive shows its own from its reader thread), and
             // again while a close that came before its modal loop ran is lost
@@ -98,7 +97,7 @@ namespace TestView.Tests
         }
 
         /// <summary>A YModem block as a sender writes it: SOH (128) or STX (1024), seq, ~seq, payload, CRC.</summary>
-        private static void Block(SerialPort peer, int seq, byte[] payload)
+        private static void WriteBlock(SerialPort peer, int seq, byte[] payload)
         {
             var crc = new Crc16Ccitt(InitialCrcValue.Zeros).ComputeChecksumBytes(payload);
             var block = new byte[] { (byte)(payload.Length == 128 ? 0x01 : 0x02), (byte)seq, (byte)(255 - seq) }.Concat(payload).Concat(crc).ToArray();
@@ -106,7 +105,7 @@ namespace TestView.Tests
         }
 
         /// <summary>The receiver's answer, past the 'C's with which it asks for blocks.</summary>
-        private static int Reply(SerialPort peer)
+        private static int ReadReply(SerialPort peer)
         {
             int b;
             while ((b = peer.ReadByte()) == 'C') { }
@@ -121,19 +120,19 @@ namespace TestView.Tests
             using (var peer = new SerialPort("COM2", 115200) { ReadTimeout = 10000 })
             {
                 peer.Open();
-                Block(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
-                Assert.Equal(0x06, Reply(peer));
-                Block(peer, 1, FileSend.BuildDataBlock(data, 0));
-                Assert.Equal(0x06, Reply(peer));
-                Block(peer, 1, FileSend.BuildDataBlock(data, 0));
-                Assert.Equal(0x06, Reply(peer));
-                Block(peer, 2, FileSend.BuildDataBlock(data, 1024));
-                Assert.Equal(0x06, Reply(peer));
+                WriteBlock(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
+                Assert.Equal(0x06, ReadReply(peer));
+                WriteBlock(peer, 1, FileSend.BuildDataBlock(data, 0));
+                Assert.Equal(0x06, ReadReply(peer));
+                WriteBlock(peer, 1, FileSend.BuildDataBlock(data, 0));
+                Assert.Equal(0x06, ReadReply(peer));
+                WriteBlock(peer, 2, FileSend.BuildDataBlock(data, 1024));
+                Assert.Equal(0x06, ReadReply(peer));
                 peer.Write(new byte[] { 0x04 }, 0, 1);
-                Assert.Equal(0x15, Reply(peer));
+                Assert.Equal(0x15, ReadReply(peer));
                 peer.Write(new byte[] { 0x04 }, 0, 1);
-                Assert.Equal(0x06, Reply(peer));
-                Block(peer, 0, new byte[128]);
+                Assert.Equal(0x06, ReadReply(peer));
+                WriteBlock(peer, 0, new byte[128]);
                 Assert.Equal("Receive Success!", Message("Success"));
             }
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "in", "data.bin")));
@@ -146,8 +145,8 @@ namespace TestView.Tests
             using (var peer = new SerialPort("COM2", 115200) { ReadTimeout = 10000 })
             {
                 peer.Open();
-                Block(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
-                Assert.Equal(0x18, Reply(peer));
+                WriteBlock(peer, 0, FileSend.BuildFirstBlock("data.bin", 1500));
+                Assert.Equal(0x18, ReadReply(peer));
                 Assert.Equal("Receive Failed.", Message("Error"));
             }
         }

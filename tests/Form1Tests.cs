@@ -19,7 +19,7 @@ namespace TestView.Tests
     {
         private static Form1 F => Ui.Main;
 
-        private static bool Open(string title) => Application.OpenForms.Cast<Form>().Any(f => f.Text == title);
+        private static bool IsOpen(string title) => Application.OpenForms.Cast<Form>().Any(f => f.Text == title);
 
         /// <summary>
         /// Port > TCP/UDP Port with one UDP row of the given count, not connected (the port window's
@@ -60,7 +60,7 @@ namespace TestView.Tests
             return form;
         }
 
-        private static void CloseAll()
+        private static void CloseAllChildren()
         {
             Ui.Click(F, "closeAllToolStripMenuItem_Click");
             Ui.WaitUntil(() => F.MdiChildren.Length == 0, "every child window to close");
@@ -111,7 +111,7 @@ namespace TestView.Tests
                     Ui.Get<TextBox[]>(d, "macroTBox")[0].Text = "changed";
                     Ui.Get<Button>(d, "macroCancelButton").PerformClick();
                 });
-                Ui.WaitUntil(() => !Open("Macro"), "Macro to close");
+                Ui.WaitUntil(() => !IsOpen("Macro"), "Macro to close");
                 Assert.Equal(before, File.ReadAllBytes(Ui.IniPath));
                 Assert.Equal("AT\r", Ui.Run(() => Encoding.ASCII.GetString(F.MacroValue[0])));
             }
@@ -186,7 +186,7 @@ namespace TestView.Tests
             FontDialog dialog = null;
             Ui.WithDialog("Font", () => Ui.Click(F, "FontForTerminalToolStripMenuItem_Click"), d =>
             {
-                dialog = (FontDialog)Ui.Get<CommonDialog>(d, "owner");
+                dialog = Ui.Get<FontDialog>(d, "owner");
                 var lists = d.Controls.OfType<ListBox>().ToArray();
                 lists.Single(l => l.Items.Contains("Bold")).SelectedItem = "Bold";
                 lists.Single(l => l.Items.Contains("14")).SelectedItem = "14";
@@ -210,7 +210,7 @@ namespace TestView.Tests
             finally
             {
                 Ui.Do(() => { serial.Close(); F.terminalFormList[0] = null; });
-                CloseAll();
+                CloseAllChildren();
             }
         }
 
@@ -222,13 +222,13 @@ namespace TestView.Tests
             Ui.Do(() =>
             {
                 Assert.Equal(new System.Drawing.Point(0, 0), ports.Location);
-                var t = terminals.Select(x => x.Bounds).ToArray();
-                Assert.All(t, b => Assert.Equal(t[0].Size, b.Size));
-                Assert.Equal(new[] { 0, t[0].Right, 0, t[0].Right }, t.Select(b => b.Left));
-                Assert.Equal(new[] { ports.Height, ports.Height, t[0].Bottom, t[0].Bottom }, t.Select(b => b.Top));
-                Assert.True(t[3].Right <= F.ClientSize.Width, t[3] + " in " + F.ClientSize);
+                var bounds = terminals.Select(x => x.Bounds).ToArray();
+                Assert.All(bounds, b => Assert.Equal(bounds[0].Size, b.Size));
+                Assert.Equal(new[] { 0, bounds[0].Right, 0, bounds[0].Right }, bounds.Select(b => b.Left));
+                Assert.Equal(new[] { ports.Height, ports.Height, bounds[0].Bottom, bounds[0].Bottom }, bounds.Select(b => b.Top));
+                Assert.True(bounds[3].Right <= F.ClientSize.Width, bounds[3] + " in " + F.ClientSize);
             });
-            CloseAll();
+            CloseAllChildren();
         }
 
         [Fact]
@@ -240,7 +240,7 @@ namespace TestView.Tests
             Ui.Click(F, "closeTerminalToolStripMenuItem_Click");
             Ui.WaitUntil(() => terminals.All(t => t.IsDisposed), "the terminals to close");
             Assert.Equal(new[] { "FileReceive", "FileSend", "Socket Ports" }, Ui.Run(() => F.MdiChildren.Select(f => f.Text).OrderBy(s => s).ToArray()));
-            CloseAll();
+            CloseAllChildren();
             Assert.True(Ui.Run(() => ports.IsDisposed));
         }
 
@@ -253,7 +253,7 @@ namespace TestView.Tests
                 Assert.Matches(@"^Version \d+(\.\d+)+$", Ui.Get<Label>(d, "versionLabel").Text);
                 Ui.Get<Button>(d, "okButton").PerformClick();
             });
-            Ui.WaitUntil(() => !Open("About"), "About to close");
+            Ui.WaitUntil(() => !IsOpen("About"), "About to close");
 
             Directory.CreateDirectory("https:");
             File.Copy("../../../../stubs/browser", "https:/www.vendor.example", true);

@@ -14,7 +14,7 @@ namespace TestView.Tests
 {
     /// <summary>
     /// Port > TCP/UDP Port as a user runs it, with the tests' own sockets on 127.0.0.1 as peers. Run them in a
-    /// network namespace with loopback alone (see HOST.md), where SocketPorts' local address is 127.0.0.1.
+    /// network namespace with loopback alone (tests/run.sh runs them so), where SocketPorts' local address is 127.0.0.1.
     /// </summary>
     public class SocketPortsTests : IDisposable
     {
@@ -80,7 +80,7 @@ namespace TestView.Tests
         static void WaitCell(SocketPorts sp, int row, int col, string value) =>
             Ui.WaitUntil(() => Cell(sp, row, col) == value, $"row {row} column {col} to be {value}");
 
-        static string Terminal(int idx) => Ui.Run(() => Ui.Get<TextBox>(Ui.Main.socketTerminalFormList[idx], "terminalTextBox").Text);
+        static string TerminalText(int idx) => Ui.Run(() => Ui.Get<TextBox>(Ui.Main.socketTerminalFormList[idx], "terminalTextBox").Text);
 
         /// <summary>Raises the terminal box's own key events, as typing in it does.</summary>
         static void Type(int idx, object key)
@@ -101,7 +101,7 @@ namespace TestView.Tests
         }
 
         /// <summary>Once the sending stops, the peer gets nothing more.</summary>
-        static void Drained(Socket peer)
+        static void AssertNothingMoreArrives(Socket peer)
         {
             Thread.Sleep(300);
             while (peer.Available > 0) peer.Receive(new byte[peer.Available]);
@@ -170,11 +170,11 @@ namespace TestView.Tests
             udp.Send(Encoding.ASCII.GetBytes("udp"), 3, new IPEndPoint(Lo, 47310));
             WaitCell(sp, 0, 5, "5");
             WaitCell(sp, 1, 5, "3");
-            Ui.WaitUntil(() => Terminal(0) == "hello" && Terminal(1) == "udp", "the text in each row's terminal");
+            Ui.WaitUntil(() => TerminalText(0) == "hello" && TerminalText(1) == "udp", "the text in each row's terminal");
             Check(sp, "SocketShowHexChkBox", true);
             peer.Send(new byte[] { 0x41, 0x01, 0xFF });
             WaitCell(sp, 0, 5, "8");
-            Ui.WaitUntil(() => Terminal(0).StartsWith("hello41 01 FF"), "the hex in the terminal");
+            Ui.WaitUntil(() => TerminalText(0).StartsWith("hello41 01 FF"), "the hex in the terminal");
         }
 
         [Fact]
@@ -239,7 +239,7 @@ namespace TestView.Tests
             Ui.WaitUntil(() => send.IsDisposed, "the Send window to close on Start");
             Assert.Equal("XYXYXY", Read(peer, 6));
             Press(sp, "socketPortsStopDataBtn");
-            Drained(peer);
+            AssertNothingMoreArrives(peer);
 
             Press(sp, "socketPortsSendDataBtn");
             send = Ui.WaitForm("Socket Send Format");
@@ -247,7 +247,7 @@ namespace TestView.Tests
             Press(send, "dataFormatSaveBtn");
             Assert.StartsWith("a\nab\nabc\nabcd\n", Read(peer, 600));
             Press(sp, "socketPortsStopDataBtn");
-            Drained(peer);
+            AssertNothingMoreArrives(peer);
         }
 
         [Fact]
