@@ -945,11 +945,11 @@ namespace TestView3._0
             uint dwModemStatus = 0;
 
             object baseStream = serialPort.BaseStream;
-            var handler = (SafeFileHandle)baseStream.GetType()
+            var handle = (SafeFileHandle)baseStream.GetType()
                 .GetField("_handle", BindingFlags.Instance | BindingFlags.NonPublic)
                 ?.GetValue(baseStream);
 
-            if (handler != null && GetCommModemStatus(handler, ref dwModemStatus))
+            if (handle != null && GetCommModemStatus(handle, ref dwModemStatus))
             {
 
                 //Ring
@@ -1818,10 +1818,10 @@ namespace TestView3._0
                     }
                     else
                     {
-                        if ((receiveCTS[idx] == true && serialPort.CtsHolding != true))
+                        if (receiveCTS[idx] == true && serialPort.CtsHolding != true)
                         { return; }
 
-                        if ((receiveDSR[idx] == true && serialPort.DsrHolding != true))
+                        if (receiveDSR[idx] == true && serialPort.DsrHolding != true)
                         { return; }
 
                         text = serialPort.ReadExisting();
@@ -1845,19 +1845,19 @@ namespace TestView3._0
             byte[] receiveBytes = new byte[4096];
 
             //환경 변수 구축
-            int powerSend = 1;
+            int receiveDelay = 1;
             if (serialPort != null)
             {
-                powerSend = 1000000 / serialPort.BaudRate;
+                receiveDelay = 1000000 / serialPort.BaudRate;
             }
 
-            if (powerSend > 50)
+            if (receiveDelay > 50)
             {
-                powerSend = 50;
+                receiveDelay = 50;
             }
-            else if(powerSend < 20)
+            else if(receiveDelay < 20)
 			{
-                powerSend = 20;
+                receiveDelay = 20;
 			}
 
             while (receivewhileflag[index])
@@ -1940,7 +1940,7 @@ namespace TestView3._0
                 {
                 }
 
-                Thread.Sleep(powerSend);
+                Thread.Sleep(receiveDelay);
             }
         }
         
@@ -2240,22 +2240,22 @@ namespace TestView3._0
         private void PortSetupClickevent(object sender, EventArgs e) // RUN SETUP BTN
         {
             int idx = 0;
-            bool isHex = false;
+            bool rtsEnable = false;
             for (int i = 0; i < dataGridView1.SelectedRows.Count; i++)
             {
                 idx = dataGridView1.SelectedRows[i].Index;
 
                 if (dataGridView1.Rows[idx].Cells[3].Value.Equals(offbtn))
                 {
-                    isHex = false;
+                    rtsEnable = false;
                 }
                 else
                 {
-                    isHex = true;
+                    rtsEnable = true;
                 }
             }
 
-            Setup serialSetting = new Setup(dataGridView1.Rows[idx].Cells[2].Value.ToString(), this.sendRTSAuto[idx], isHex, serialPortList[idx].DtrEnable, this.sendSWFlow[idx], receiveCTS[idx], receiveDSR[idx], receiveSWFlow[idx]);
+            Setup serialSetting = new Setup(dataGridView1.Rows[idx].Cells[2].Value.ToString(), this.sendRTSAuto[idx], rtsEnable, serialPortList[idx].DtrEnable, this.sendSWFlow[idx], receiveCTS[idx], receiveDSR[idx], receiveSWFlow[idx]);
 
             Point public_point = this.MdiParent.Location;
             serialSetting.StartPosition = FormStartPosition.Manual;

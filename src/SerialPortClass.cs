@@ -62,7 +62,7 @@ namespace TestView3._0
                                 {
                                     length = serialPort.Read(readBytes, 0, Math.Min(length, readBytes.Length));
                                     ComPorts.receiveCountList[index] += (ulong)length;
-                                    mainForm.terminalFormList[index].WriteTextBox((BitConverter.ToString(readBytes, 0, length)).Replace('-', ' ') + "\n");
+                                    mainForm.terminalFormList[index].WriteTextBox(BitConverter.ToString(readBytes, 0, length).Replace('-', ' ') + "\n");
                                 }
                                 else
                                 {
@@ -99,7 +99,7 @@ namespace TestView3._0
                                 {
                                     length = serialPort.Read(readBytes, 0, Math.Min(length, readBytes.Length));
                                     ComPorts.receiveCountList[index] += (ulong)length;
-                                    mainForm.terminalFormList[index].WriteTextBox((BitConverter.ToString(readBytes, 0, length)).Replace('-', ' ') + "\n");
+                                    mainForm.terminalFormList[index].WriteTextBox(BitConverter.ToString(readBytes, 0, length).Replace('-', ' ') + "\n");
                                 }
                                 else
                                 {
