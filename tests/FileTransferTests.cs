@@ -156,12 +156,13 @@ namespace TestView.Tests
         {
             var path = MakeFile(5000);
             var send = Open<FileSend>("fileSendToolStripMenuItem_Click", "fileSendForm", "COM1");
-            using (var peer = new SerialPort("COM2", 115200))
+            using (var peer = new SerialPort("COM2", 115200) { ReadTimeout = 10000 })
             {
                 peer.Open();
                 Ui.Do(() => Ui.Get<TextBox>(send, "filepathTBox").Text = path);
                 Ui.Click(send, "sendBtn_Click");
-                peer.Write("C");
+                // as a receiver asks: again each second until the sender answers (it drops what came before it starts)
+                for (int i = 0; i < 10 && peer.BytesToRead == 0; i++) { peer.Write("C"); Thread.Sleep(1000); }
                 var block = new byte[133];
                 for (int n = 0; n < block.Length; n += peer.Read(block, n, block.Length - n)) { }
                 Assert.Equal(new byte[] { 0x01, 0x00, 0xFF }, block.Take(3));

@@ -31,7 +31,8 @@ namespace TestView.Tests
                     var thread = new Thread(() =>
                     {
                         main = new Form1();
-                        main.Load += (s, e) => ready.Set();
+                        // Shown, not Load: under Mono, Load comes before the handle is made, and an Invoke made then runs on the calling thread
+                        main.Shown += (s, e) => ready.Set();
                         Application.Run(main);
                     });
                     thread.SetApartmentState(ApartmentState.STA);
